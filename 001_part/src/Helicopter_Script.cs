@@ -6,7 +6,7 @@ using UnityEngine;
 /// axis, and lifts it when close to the ground.
 /// </summary>
 [Serializable]
-public class HelicopterControlScript : MonoBehaviour
+public class Helicopter_Script : MonoBehaviour
 {
     public GameObject main_Rotor_GameObject;
 
@@ -47,10 +47,16 @@ public class HelicopterControlScript : MonoBehaviour
 
     public float VSliderValue;
 
+    [NonSerialized]
+    public static bool moveForward;
+
+    [NonSerialized]
+    public static bool moveBackward;
+
     /// <summary>
     /// Rotor force and velocity fields are set here but not read in this class.
     /// </summary>
-    public HelicopterControlScript()
+    public Helicopter_Script()
     {
         max_Rotor_Force = 22241.107f;
         max_tail_Rotor_Force = 15000f;

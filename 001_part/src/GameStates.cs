@@ -1,0 +1,9 @@
+using System;
+
+public enum GameStates
+{
+    PLAY,
+    PAUSED,
+    FAILED,
+    COMPLETED
+}
