@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Flies the object by moving its transform directly from two on-screen sliders and the Vertical
-/// axis, and lifts it when close to the ground.
+/// Flies the object by moving its transform directly from two on-screen sliders, the Vertical axis
+/// and the Forward/Backward touch zones (one TouchTracker a finger), and lifts it when close to the
+/// ground.
 /// </summary>
 [Serializable]
 public class Helicopter_Script : MonoBehaviour
@@ -53,6 +55,8 @@ public class Helicopter_Script : MonoBehaviour
     [NonSerialized]
     public static bool moveBackward;
 
+    private Dictionary<int, TouchTracker> trackers = new Dictionary<int, TouchTracker>();
+
     /// <summary>
     /// Rotor force and velocity fields are set here but not read in this class.
     /// </summary>
@@ -92,6 +96,11 @@ public class Helicopter_Script : MonoBehaviour
 
         // Slider at +1 moves backwards 10 * deltaTime per step; the slider sign is inverted.
         transform.position = Vector3.Lerp(transform.position, transform.position + ((Vector3.forward * VSliderValue) * -10), Time.deltaTime);
+        // The touch zones push like the slider at its forward or backward end.
+        if (moveForward)
+            transform.position = Vector3.Lerp(transform.position, transform.position + (Vector3.forward * 10), Time.deltaTime);
+        if (moveBackward)
+            transform.position = Vector3.Lerp(transform.position, transform.position + (Vector3.forward * -10), Time.deltaTime);
         // Quaternion x/y/z components are passed as if they were Euler angles; with HSlider at 1
         // the target yaw is about -350 degrees.
         to = Quaternion.Euler(transform.rotation.x + (VSliderValue * -15), transform.rotation.y + (HSliderValue * -350), transform.rotation.z + (HSliderValue * -15));
@@ -100,6 +109,25 @@ public class Helicopter_Script : MonoBehaviour
 
     public virtual void Update()
     {
+        foreach (Touch touch in Input.touches)
+        {
+            TouchTracker tracker;
+            if (trackers.TryGetValue(touch.fingerId, out tracker))
+                tracker.Update(touch);
+            else
+                trackers[touch.fingerId] = new TouchTracker(touch, transform);
+        }
+        // A tracker that no touch marked this frame has lost its finger.
+        foreach (TouchTracker tracker in new List<TouchTracker>(trackers.Values))
+        {
+            if (!tracker.isDirty)
+            {
+                tracker.End();
+                trackers.Remove(tracker.fingerId);
+            }
+            else
+                tracker.Clean();
+        }
     }
 
     public virtual void OnGUI()
