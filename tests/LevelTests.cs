@@ -98,6 +98,17 @@ public class LevelTests : SceneTest
     }
 
     [Fact]
+    public void EarningsReachTheMenusOnce()
+    {
+        Run("pref TotalCash 100");
+        FinishLevel(1);
+        Run("click 500 50", "click 500 50");
+        Assert.Equal(1600, PlayerPrefs.GetInt("TotalCash"));
+        Run("scene menu", "frames 1");
+        Assert.True(Shown("$ 1600"));
+    }
+
+    [Fact]
     public void HitsDownToNoHealthFailTheLevelWithTimeFrozen()
     {
         Run("scene level", "frames 1");

@@ -314,7 +314,7 @@ public class GamePlayGUI : MonoBehaviour
             // stored total once, since the state then leaves PLAY and this is no longer drawn.
             if (GUI.Button(new Rect(w * 0.5f - w * 0.15f, h * 0.04f, w * 0.3f, w * 0.06f), string.Empty, TransparentStyle))
             {
-                PlayerPrefs.SetInt("TotalDoller", PlayerPrefs.GetInt("TotalDoller") + AppLevelData.doller);
+                PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") + AppLevelData.doller);
                 gameState = GameStates.COMPLETED;
                 print("completed xxxxxxxxxxxx");
                 PlayerPrefs.SetInt("banners", 1);
