@@ -62,11 +62,7 @@ public class Helicopter_Weapon_Script : MonoBehaviour
     /// </summary>
     public virtual void AlliedAttack()
     {
-        if (DropBombsCount > 0 && TargetObjects.length > 0)
-        {
-            DropBombsCount--;
-            DestroyTarget((GameObject)TargetObjects[0]);
-        }
+        Strike(ref DropBombsCount);
     }
 
     /// <summary>
@@ -74,9 +70,17 @@ public class Helicopter_Weapon_Script : MonoBehaviour
     /// </summary>
     public virtual void FireMissile()
     {
-        if (GuidedMissileCount > 0 && TargetObjects.length > 0)
+        Strike(ref GuidedMissileCount);
+    }
+
+    /// <summary>
+    /// Spends one of the count on a remaining target; with none of either, nothing happens.
+    /// </summary>
+    private void Strike(ref int count)
+    {
+        if (count > 0 && TargetObjects.length > 0)
         {
-            GuidedMissileCount--;
+            count--;
             DestroyTarget((GameObject)TargetObjects[0]);
         }
     }
