@@ -58,16 +58,18 @@ namespace Host
         static List<MonoBehaviour> Behaviours(bool started) =>
             objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(m => m.started == started).ToList();
 
-        /// <summary>Start once, FixedUpdate, Update, due invokes and coroutines, tweens, OnGUI, then the frame's destroys.</summary>
+        /// <summary>Awake and Start once, FixedUpdate, Update, due invokes and coroutines, tweens, OnGUI for the input event and for the repaint, then the frame's destroys.</summary>
         public static void Frame()
         {
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            foreach (MonoBehaviour m in Behaviours(false))
-            {
-                m.started = true;
-                m.Call("Start");
-            }
+            List<MonoBehaviour> fresh = Behaviours(false);
+            foreach (string step in new[] { "Awake", "Start" })
+                foreach (MonoBehaviour m in fresh)
+                {
+                    m.started = true;
+                    m.Call(step);
+                }
             foreach (string step in new[] { "FixedUpdate", "Update" })
                 foreach (MonoBehaviour m in Behaviours(true))
                     m.Call(step);
@@ -85,13 +87,17 @@ namespace Host
                     routines.Add(running);
             }
             LeanTween.Update(Time.deltaTime);
-            draws = new List<GuiDraw>();
-            GUI.color = Color.white;
-            GUI.offset = default;
-            foreach (MonoBehaviour m in Behaviours(true))
-                m.Call("OnGUI");
+            foreach (EventType pass in new[] { click == null ? EventType.Layout : EventType.MouseUp, EventType.Repaint })
+            {
+                Event.current.type = pass;
+                draws = new List<GuiDraw>();
+                GUI.color = Color.white;
+                GUI.offset = default;
+                foreach (MonoBehaviour m in Behaviours(true))
+                    m.Call("OnGUI");
+                click = null;
+            }
             Draws = draws;
-            click = null;
             Input.down.Clear();
             foreach (var gone in destroys.Where(d => d.time <= Time.time).ToList())
             {

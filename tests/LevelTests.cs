@@ -22,6 +22,8 @@ public class LevelTests : SceneTest
         Assert.True(PlayerAt.z > 1);
         Run("scene level", "click 880 470", "frames 20");
         Assert.InRange(Obj("Player").transform.eulerAngles.y, 1, 90);
+        Run("click 950 60", "frames 50");
+        Assert.True(PlayerAt.x > 1);
         Run("scene level", "axis Vertical 1", "frames 20");
         Assert.True(PlayerAt.z > 1);
         Assert.True(Logged("vertical"));
@@ -47,6 +49,7 @@ public class LevelTests : SceneTest
         Assert.Equal(0, Obj("TurretModel").transform.eulerAngles.y);
         Helicopter_Weapon_Script.fireBullets = true;
         Run("wait 3.2");
+        Assert.Null(Obj("Flame(Clone)"));
         Assert.Equal(15, Engine.Log.Count(l => l == "sound playerHit1"));
         Assert.InRange(Obj("TurretModel").transform.eulerAngles.y, 150, 166);
         Assert.True(Shown("bloodTexture"));

@@ -97,7 +97,7 @@ public class MenuTests : SceneTest
         Assert.True(Shown("mapRuralView"));
         Assert.Contains("load level 1", Run("click 800 100"));
         Assert.Equal(2, PlayerPrefs.GetInt("CurrentLevel"));
-        Run("click 50 10", "frames 1");
+        Run("click 50 10", "click 800 180", "key escape", "frames 1");
         Assert.True(Shown("sniperMode"));
         Run("key escape", "frames 1");
         Assert.True(Shown("texPlay"));

@@ -184,10 +184,9 @@ public class GamePlayGUI : MonoBehaviour
             // Sets the flag only; the state stays PLAY until the player taps the finish area.
             MissionCompleted = true;
         }
-        else if (HelicopterWeaponScript.HealthValue == 0)
+        else if (HelicopterWeaponScript.HealthValue == 0 && gameState != GameStates.FAILED)
         {
-            // ShowAd keeps the banner flag write to once per failure, though this branch keeps
-            // running each GUI event.
+            // ShowAd keeps the banner flag write to once per failure.
             if (!ShowAd)
             {
                 print("game is over so goood xxxxxxxxxxxxxxxxxxxxxxxxxxx");
@@ -195,8 +194,8 @@ public class GamePlayGUI : MonoBehaviour
                 PlayerPrefs.SetInt("banners", 1);
             }
             gameState = GameStates.FAILED;
-            // Checked every GUI event, so while health stays at 0 the FAILED state and the frozen
-            // timescale are reapplied and cannot be left by resume.
+            // Applied once, when health reaches 0; the state then stays FAILED, so the time scale
+            // that the home button restores is kept.
             Time.timeScale = (float)0;
         }
 

@@ -91,16 +91,16 @@ public class Helicopter_Script : MonoBehaviour
         {
             print("vertical");
             transform.position = Vector3.Slerp(transform.position, transform.position
-             + ((Vector3.forward * Input.GetAxis("Vertical")) * 15), Time.deltaTime);
+             + ((transform.forward * Input.GetAxis("Vertical")) * 15), Time.deltaTime);
         }
 
         // Slider at +1 moves backwards 10 * deltaTime per step; the slider sign is inverted.
-        transform.position = Vector3.Lerp(transform.position, transform.position + ((Vector3.forward * VSliderValue) * -10), Time.deltaTime);
+        transform.position = Vector3.Lerp(transform.position, transform.position + ((transform.forward * VSliderValue) * -10), Time.deltaTime);
         // The touch zones push like the slider at its forward or backward end.
         if (moveForward)
-            transform.position = Vector3.Lerp(transform.position, transform.position + (Vector3.forward * 10), Time.deltaTime);
+            transform.position = Vector3.Lerp(transform.position, transform.position + (transform.forward * 10), Time.deltaTime);
         if (moveBackward)
-            transform.position = Vector3.Lerp(transform.position, transform.position + (Vector3.forward * -10), Time.deltaTime);
+            transform.position = Vector3.Lerp(transform.position, transform.position + (transform.forward * -10), Time.deltaTime);
         // Quaternion x/y/z components are passed as if they were Euler angles; with HSlider at 1
         // the target yaw is about -350 degrees.
         to = Quaternion.Euler(transform.rotation.x + (VSliderValue * -15), transform.rotation.y + (HSliderValue * -350), transform.rotation.z + (HSliderValue * -15));

@@ -253,14 +253,13 @@ public class MainMenu : MonoBehaviour
 		{
 			GUI.DrawTexture(new Rect((Screen.width * 0), (Screen.height * 0), (Screen.width * 1), (Screen.height * 1)), transparentBG);
 			GUI.DrawTexture(new Rect((Screen.width * 25) / 100.0f, (Screen.height * 35) / 100.0f, (Screen.width * 50) / 100.0f, (Screen.height * 30) / 100.0f), quitDB);
-			// Choosing No always re-enables sound and saves it, even if sound was muted before
-			// Escape.
+			// Choosing No brings back the sound choice saved before Escape muted it in memory.
 			if ((GUI.Button(new Rect((Screen.width * 37.5f) / 100.0f, (Screen.height * 46) / 100.0f, (Screen.width * 25) / 100.0f, (Screen.height * 25) / 100.0f), texNo, guiSkin.customStyles[0])))
 			{
 				isQuit = false;
 				audio.volume = 0.8f;
-				muted = false;
-				PlayerPrefs.SetString("Sound", "enabled");
+				muted = PlayerPrefs.GetString("Sound") == "muted";
+				PlayerPrefs.SetString("Sound", muted ? "muted" : "enabled");
 				PlayerPrefs.Save();
 			}
 			if ((GUI.Button(new Rect((Screen.width * 37.5f) / 100.0f, (Screen.height * 58) / 100.0f, (Screen.width * 25) / 100.0f, (Screen.height * 25) / 100.0f), texYes, guiSkin.customStyles[0])))

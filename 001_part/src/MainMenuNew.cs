@@ -56,18 +56,13 @@ public class MainMenuNew : MonoBehaviour
 	Vector2 size;   // Size of progress bar
 	bool ProgressTime;
 
-	public MainMenuNew()
-	{
-		// Position and size are fixed from the screen size when the component is built, so a later
-		// resolution or orientation change does not move the bar.
-		pos = new Vector2(Screen.width * 0.3f, Screen.height * 0.9f);
-		size = new Vector2(Screen.width * 0.4f, Screen.height * 0.05f);
-	}
-
 	// Methods
 	void Awake()
 	{
-
+		// Position and size are fixed from the screen size when the component wakes, so a later
+		// resolution or orientation change does not move the bar.
+		pos = new Vector2(Screen.width * 0.3f, Screen.height * 0.9f);
+		size = new Vector2(Screen.width * 0.4f, Screen.height * 0.05f);
 	}
 
 	void Start()
@@ -210,9 +205,9 @@ public class MainMenuNew : MonoBehaviour
 					}
 				}
 
-				// GetKey stays true while Escape is held, so this keeps running each GUI event
-				// until the state leaves showMain.
-				if (Input.GetKey(KeyCode.Escape))
+				// Escape counts once a press: in the frame it goes down, and in that frame's repaint
+				// only, as OnGUI runs for each GUI event.
+				if (Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint)
 				{
 					print("Quit for escape");
 					PlayerPrefs.SetInt("unity", 1);
@@ -226,9 +221,8 @@ public class MainMenuNew : MonoBehaviour
 			{
 				GUI.DrawTexture(new Rect(Screen.width * 0, Screen.height * 0, Screen.width * 1, Screen.height * 1), transparentBG);
 				// GetKeyDown is true for the whole frame, and OnGUI can run several times per
-				// frame; each back step moves one level only because the new state is checked in a
-				// later block only when that screen is shown.
-				if (GUI.Button(new Rect((Screen.width * 0.025f), (Screen.height * 0f), (Screen.width * 0.1f), (Screen.height * 0.075f)), backBtn, guiSkin.customStyles[0]) || (Input.GetKeyDown(KeyCode.Escape) && UnityAdsRun == true))
+				// frame, so Escape is taken in the repaint only; each back step moves one level.
+				if (GUI.Button(new Rect((Screen.width * 0.025f), (Screen.height * 0f), (Screen.width * 0.1f), (Screen.height * 0.075f)), backBtn, guiSkin.customStyles[0]) || (Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint && UnityAdsRun == true))
 				{
 					Status = "showMain";
 				}
@@ -250,7 +244,7 @@ public class MainMenuNew : MonoBehaviour
 			if (Status == "showLevels")
 			{
 				GUI.DrawTexture(new Rect(Screen.width * 0, Screen.height * 0, Screen.width * 1, Screen.height * 1), transparentBG1);
-				if (GUI.Button(new Rect((Screen.width * 0.025f), (Screen.height * 0f), (Screen.width * 0.1f), (Screen.height * 0.075f)), backBtn, guiSkin.customStyles[0]) || (Input.GetKeyDown(KeyCode.Escape) && UnityAdsRun == true))
+				if (GUI.Button(new Rect((Screen.width * 0.025f), (Screen.height * 0f), (Screen.width * 0.1f), (Screen.height * 0.075f)), backBtn, guiSkin.customStyles[0]) || (Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint && UnityAdsRun == true))
 				{
 					Status = "showMode";
 				}
@@ -371,8 +365,8 @@ public class MainMenuNew : MonoBehaviour
 
 			}
 
-			// Choosing No here also turns sound back on, since pressing Escape muted it on the way
-			// in.
+			// Choosing No here brings back the saved sound choice, since pressing Escape muted it
+			// in memory only on the way in.
 			if (Status == "isQuit")
 			{
 
@@ -382,8 +376,8 @@ public class MainMenuNew : MonoBehaviour
 				{
 					Status = "showMain";
 					audio.volume = 0.8f;
-					muted = false;
-					PlayerPrefs.SetString("Sound", "enabled");
+					muted = PlayerPrefs.GetString("Sound") == "muted";
+					PlayerPrefs.SetString("Sound", muted ? "muted" : "enabled");
 					PlayerPrefs.Save();
 					print("No And go Mian");
 				}

@@ -26,7 +26,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 
     private float bulletSpeed;
 
-    private int stopMiniTankFireing;
+    private float stopMiniTankFireing;
 
     private int countBullets;
 
@@ -103,7 +103,8 @@ public class StaticEnemyAI1 : MonoBehaviour
         model.eulerAngles = new Vector3(0, model.eulerAngles.y, (float)0);
         if (!(Time.time <= stopMiniTankFireing))
             Invoke("BulletFire", (float)0);
-        Invoke("Spark", 0.5f);
+        if (!IsInvoking("Spark"))
+            Invoke("Spark", 0.5f);
         isZombieRun = false;
         Vector3 p = player.position - transform.position;
         RaycastHit m_hit1 = new RaycastHit();
@@ -140,7 +141,8 @@ public class StaticEnemyAI1 : MonoBehaviour
         GameObject spark = (GameObject)GameObject.Instantiate(flame, flamePos.transform.position, flamePos.transform.rotation);
         // Such a short delay leaves the flash visible for about one frame.
         GameObject.Destroy(spark, 7e-06f);
-        // Spark reschedules itself every 25 s until CancelInvoke in Update removes it.
+        // Spark reschedules itself every 25 s until CancelInvoke in Update removes it; Attack adds
+        // none while one is pending.
         Invoke("Spark", (float)25);
     }
 
@@ -153,7 +155,6 @@ public class StaticEnemyAI1 : MonoBehaviour
         newAudio.volume = volume;
         newAudio.minDistance = (float)20;
         newAudio.Play();
-        audio.PlayOneShot(clip, (float)2);
         GameObject.Destroy(soundGameObject, clip.length);
         return newAudio;
     }
@@ -177,9 +178,8 @@ public class StaticEnemyAI1 : MonoBehaviour
             if (countBullets > 14)
             {
                 countBullets = 0;
-                // Truncating to int rounds the pause end down: at Time.time 10.7 this gives 13, so
-                // the pause lasts about 2.3 s rather than 3 s.
-                stopMiniTankFireing = (int)(3 + Time.time);
+                // The guns pause for 3 s after the burst.
+                stopMiniTankFireing = 3 + Time.time;
                 isMachineFire = false;
             }
         }

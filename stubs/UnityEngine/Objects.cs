@@ -127,6 +127,8 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 
+        public bool IsInvoking(string methodName) => Engine.invokes.Any(v => v.target == this && v.method == methodName);
+
         public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.target == this && i.method == methodName);
 
         /// <summary>Runs the routine up to its first yield now, and the rest on later frames.</summary>

@@ -27,6 +27,15 @@ namespace UnityEngine
         public Vector2 position;
     }
 
+    public enum EventType { Layout, MouseUp, Repaint }
+
+    /// <summary>The GUI event that the running OnGUI pass handles.</summary>
+    public class Event
+    {
+        public static Event current = new Event();
+        public EventType type;
+    }
+
     public static class Input
     {
         internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
