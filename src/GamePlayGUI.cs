@@ -84,9 +84,9 @@ public class GamePlayGUI : MonoBehaviour
 
     public virtual void Start()
     {
-        w = (float)Screen.width;
-        h = (float)Screen.height;
-        Time.timeScale = (float)1;
+        w = Screen.width;
+        h = Screen.height;
+        Time.timeScale = 1;
         gameState = GameStates.PLAY;
         ShowAd = false;
         // Rank picks the extra buttons: 2 adds drop bombs, 3 or 4 add drop bombs and missiles, any
@@ -196,7 +196,7 @@ public class GamePlayGUI : MonoBehaviour
             gameState = GameStates.FAILED;
             // Applied once, when health reaches 0; the state then stays FAILED, so the time scale
             // that the home button restores is kept.
-            Time.timeScale = (float)0;
+            Time.timeScale = 0;
         }
 
         // Each case re-sets audio muting every event; PLAY also restores timeScale 1, which is how
@@ -206,7 +206,7 @@ public class GamePlayGUI : MonoBehaviour
             case GameStates.PLAY:
                 {
                     audio.mute = false;
-                    Time.timeScale = (float)1;
+                    Time.timeScale = 1;
                     GamePlayButtons();
                     break;
                 }
@@ -243,7 +243,7 @@ public class GamePlayGUI : MonoBehaviour
         {
             print("paused xxxxxxxxxxxxx and excap");
             gameState = GameStates.PAUSED;
-            Time.timeScale = (float)0;
+            Time.timeScale = 0;
             PlayerPrefs.SetInt("banners", 1);
         }
 
@@ -269,7 +269,7 @@ public class GamePlayGUI : MonoBehaviour
             // Group makes the child rects relative, so the button fills the group at (0,0) and the
             // count label sits at the right fifth.
             GUI.BeginGroup(DropBombBtnRect);
-            if (GUI.Button(new Rect((float)0, (float)0, DropBombBtnRect.width, DropBombBtnRect.height), string.Empty, DropBombsBtnStyle))
+            if (GUI.Button(new Rect(0, 0, DropBombBtnRect.width, DropBombBtnRect.height), string.Empty, DropBombsBtnStyle))
             {
                 audio.PlayOneShot(TargetLockedClip, 0.7f);
                 this.HelicopterWeaponScript.AlliedAttack();
@@ -281,7 +281,7 @@ public class GamePlayGUI : MonoBehaviour
         else if (HelicopterRank == 3 || HelicopterRank == 4)
         {
             GUI.BeginGroup(DropBombBtnRect);
-            if (GUI.Button(new Rect((float)0, (float)0, DropBombBtnRect.width, DropBombBtnRect.height), string.Empty, DropBombsBtnStyle))
+            if (GUI.Button(new Rect(0, 0, DropBombBtnRect.width, DropBombBtnRect.height), string.Empty, DropBombsBtnStyle))
             {
                 audio.PlayOneShot(TargetLockedClip, 0.7f);
                 this.HelicopterWeaponScript.AlliedAttack();
@@ -291,7 +291,7 @@ public class GamePlayGUI : MonoBehaviour
             GUI.EndGroup();
 
             GUI.BeginGroup(MissileBtnRect);
-            if (GUI.Button(new Rect((float)0, (float)0, MissileBtnRect.width, MissileBtnRect.height), string.Empty, MissileBtnStyle))
+            if (GUI.Button(new Rect(0, 0, MissileBtnRect.width, MissileBtnRect.height), string.Empty, MissileBtnStyle))
                 HelicopterWeaponScript.FireMissile();
             GUI.Label(new Rect(MissileBtnRect.width * 0.8f, MissileBtnRect.height * 0.35f, MissileBtnRect.width * 0.2f, MissileBtnRect.height * 0.3f),
                 RuntimeServices.op_Addition(string.Empty, HelicopterWeaponScript.GuidedMissileCount));
@@ -323,7 +323,7 @@ public class GamePlayGUI : MonoBehaviour
 
     public virtual void AccomplishedDialog()
     {
-        GUI.DrawTexture(new Rect((float)0, (float)0, w, h), DialogBgTex);
+        GUI.DrawTexture(new Rect(0, 0, w, h), DialogBgTex);
         GUI.BeginGroup(DialogBoxRect);
         // Button heights use the dialog width so the buttons keep their aspect on any screen
         // height.
@@ -336,7 +336,7 @@ public class GamePlayGUI : MonoBehaviour
         {
             // Time is restored before leaving so the menu scene does not start frozen; restart
             // relies on Start resetting it instead.
-            Time.timeScale = (float)1;
+            Time.timeScale = 1;
             Application.LoadLevel("MainMenu");
             print("Main home XXXXXXXXXXXXXX");
         }
@@ -345,14 +345,14 @@ public class GamePlayGUI : MonoBehaviour
 
     public virtual void FailedDialog()
     {
-        GUI.DrawTexture(new Rect((float)0, (float)0, w, h), DialogBgTex1);
+        GUI.DrawTexture(new Rect(0, 0, w, h), DialogBgTex1);
         GUI.BeginGroup(DialogBoxRect);
         if (GUI.Button(new Rect(DialogBoxRect.width * 0.65f, DialogBoxRect.height * 0.25f, DialogBoxRect.width * 0.33f, DialogBoxRect.width * 0.11f), string.Empty, RestartBtnStyle))
             Application.LoadLevel(Application.loadedLevel);
         PlayerPrefs.SetInt("bannersHide", 1);
         if (GUI.Button(new Rect(DialogBoxRect.width * 0.65f, DialogBoxRect.height * 0.55f, DialogBoxRect.width * 0.33f, DialogBoxRect.width * 0.11f), string.Empty, MenuBtnStyle))
         {
-            Time.timeScale = (float)1;
+            Time.timeScale = 1;
             Application.LoadLevel("MainMenu");
         }
         GUI.EndGroup();
@@ -360,7 +360,7 @@ public class GamePlayGUI : MonoBehaviour
 
     public virtual void PausedDialog()
     {
-        GUI.DrawTexture(new Rect((float)0, (float)0, w, h), DialogBgTex2);
+        GUI.DrawTexture(new Rect(0, 0, w, h), DialogBgTex2);
         GUI.BeginGroup(DialogBoxRect);
         if (GUI.Button(new Rect(DialogBoxRect.width * 0.65f, DialogBoxRect.height * 0.15f, DialogBoxRect.width * 0.33f, DialogBoxRect.width * 0.11f), string.Empty, ResumeBtnStyle))
         {
@@ -377,7 +377,7 @@ public class GamePlayGUI : MonoBehaviour
         if (GUI.Button(new Rect(DialogBoxRect.width * 0.65f, DialogBoxRect.height * 0.75f, DialogBoxRect.width * 0.33f, DialogBoxRect.width * 0.11f), string.Empty, MenuBtnStyle))
         {
             print("home xxxxxxxxxx");
-            Time.timeScale = (float)1;
+            Time.timeScale = 1;
             Application.LoadLevel("MainMenu");
         }
         GUI.EndGroup();

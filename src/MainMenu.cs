@@ -271,7 +271,7 @@ public class MainMenu : MonoBehaviour
 		// screen.
 		if ((!(isQuit)))
 		{
-			GUI.DrawTexture(new Rect((Screen.width * 78) / 100.0f, (float)(0), (Screen.width * 12) / 100.0f, (Screen.height * 15) / 100.0f), texCash);
+			GUI.DrawTexture(new Rect((Screen.width * 78) / 100.0f, 0, (Screen.width * 12) / 100.0f, (Screen.height * 15) / 100.0f), texCash);
 			GUI.Label(new Rect((Screen.width * 90) / 100.0f, (Screen.height * 6) / 100.0f, (Screen.width * 10) / 100.0f, (Screen.height * 5) / 100.0f), "$ " + PlayerPrefs.GetInt("TotalCash"), guiSkin.customStyles[2]);
 		}
 	}

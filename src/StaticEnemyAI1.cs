@@ -55,9 +55,9 @@ public class StaticEnemyAI1 : MonoBehaviour
 
     public StaticEnemyAI1()
     {
-        fireRate = (float)0.2f;
-        bulletSpeed = (float)5f;
-        localSpeed = (float)5f;
+        fireRate = 0.2f;
+        bulletSpeed = 5f;
+        localSpeed = 5f;
         ismoving = true;
     }
 
@@ -68,7 +68,7 @@ public class StaticEnemyAI1 : MonoBehaviour
     public virtual void Start()
     {
         // Each instance clears the shared flag on start, so the gun begins idle.
-        PlayerPrefs.SetInt("gotHits", (int)0);
+        PlayerPrefs.SetInt("gotHits", 0);
         player = GameObject.Find("Player").transform;
         tempspeed = localSpeed;
     }
@@ -80,7 +80,7 @@ public class StaticEnemyAI1 : MonoBehaviour
         // stops attacking and cancels the pending muzzle flashes.
         if (PlayerPrefs.GetInt("gotHits") == 1)
         {
-            Invoke("Attack", (float)0);
+            Invoke("Attack", 0);
         }
         else
         {
@@ -93,16 +93,16 @@ public class StaticEnemyAI1 : MonoBehaviour
     public virtual void OnGUI()
     {
         if (isDrawBloodTexture)
-            GUI.DrawTexture(new Rect((float)0, (float)0, (float)Screen.width, (float)Screen.height), bloodTexture);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), bloodTexture);
     }
 
     public virtual void Attack()
     {
         model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9);
         // Keeps only the yaw so the model turns without tilting.
-        model.eulerAngles = new Vector3(0, model.eulerAngles.y, (float)0);
+        model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
         if (!(Time.time <= stopMiniTankFireing))
-            Invoke("BulletFire", (float)0);
+            Invoke("BulletFire", 0);
         if (!IsInvoking("Spark"))
             Invoke("Spark", 0.5f);
         isZombieRun = false;
@@ -110,7 +110,7 @@ public class StaticEnemyAI1 : MonoBehaviour
         RaycastHit m_hit1 = new RaycastHit();
         // The ray starts 0.2 above the pivot; if it hits nothing, the blood flag keeps its
         // previous value.
-        if (Physics.Raycast(transform.position + new Vector3((float)0, 0.2f, (float)0), p, out m_hit1))
+        if (Physics.Raycast(transform.position + new Vector3(0, 0.2f, 0), p, out m_hit1))
         {
             Vector3 incomingVec = m_hit1.point - transform.position;
             Vector3 newVec = Vector3.Reflect(incomingVec, m_hit1.normal);
@@ -119,7 +119,7 @@ public class StaticEnemyAI1 : MonoBehaviour
             if (m_hit1.collider.tag == "Player" || m_hit1.collider.tag == "MainCamera")
             {
                 isDrawBloodTexture = true;
-                MonoBehaviour.print("hit the player");
+                print("hit the player");
             }
             else
                 isDrawBloodTexture = false;
@@ -128,7 +128,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 
     public virtual void PlayerHit()
     {
-        audio.PlayOneShot(playerHit1, (float)2);
+        audio.PlayOneShot(playerHit1, 2);
     }
 
     public virtual void ForDrawingBloodTexture()
@@ -143,7 +143,7 @@ public class StaticEnemyAI1 : MonoBehaviour
         GameObject.Destroy(spark, 7e-06f);
         // Spark reschedules itself every 25 s until CancelInvoke in Update removes it; Attack adds
         // none while one is pending.
-        Invoke("Spark", (float)25);
+        Invoke("Spark", 25);
     }
 
     public virtual AudioSource PlayAudioClip(AudioClip clip, Vector3 position, float volume)
@@ -153,7 +153,7 @@ public class StaticEnemyAI1 : MonoBehaviour
         AudioSource newAudio = (AudioSource)soundGameObject.AddComponent(typeof(AudioSource));
         newAudio.clip = clip;
         newAudio.volume = volume;
-        newAudio.minDistance = (float)20;
+        newAudio.minDistance = 20;
         newAudio.Play();
         GameObject.Destroy(soundGameObject, clip.length);
         return newAudio;
@@ -163,13 +163,13 @@ public class StaticEnemyAI1 : MonoBehaviour
     {
         if (ismoving && !(Time.time <= nextFire))
         {
-            Invoke("PlayerHit", (float)0);
+            Invoke("PlayerHit", 0);
             isMachineFire = true;
-            Quaternion bulletRotation = Quaternion.LookRotation(((Component)player).transform.position - transform.position);
+            Quaternion bulletRotation = Quaternion.LookRotation(player.transform.position - transform.position);
             Transform newBullet = GameObject.Instantiate(bullet, bulletPosition.position, bulletRotation) as Transform;
             // Stops the bullet from colliding with the gun's own collider.
-            Physics.IgnoreCollision(((Component)newBullet).collider, collider, true);
-            GameObject.Destroy(((Component)newBullet).gameObject, 2.5f);
+            Physics.IgnoreCollision(newBullet.collider, collider, true);
+            GameObject.Destroy(newBullet.gameObject, 2.5f);
             // With fireRate 0.2 at most five bullets leave per second, however often BulletFire is
             // invoked.
             nextFire = Time.time + fireRate;
