@@ -41,26 +41,26 @@ public class MainMenu : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		if ((isMenuAds))
+		if (isMenuAds)
 		{
 			isMenuAds = false;
 		}
 		// Any stored value other than "enabled" or "muted", including a missing key, resets sound
 		// to enabled and saves it.
-		if (((PlayerPrefs.GetString("Sound") != "enabled") && (PlayerPrefs.GetString("Sound") != "muted")))
+		if (PlayerPrefs.GetString("Sound") != "enabled" && PlayerPrefs.GetString("Sound") != "muted")
 		{
 			muted = false;
 			PlayerPrefs.SetString("Sound", "enabled");
 		}
 		else
 		{
-			if ((PlayerPrefs.GetString("Sound") == "enabled"))
+			if (PlayerPrefs.GetString("Sound") == "enabled")
 			{
 				muted = false;
 			}
 			else
 			{
-				if ((PlayerPrefs.GetString("Sound") == "muted"))
+				if (PlayerPrefs.GetString("Sound") == "muted")
 				{
 					muted = true;
 				}
@@ -80,15 +80,14 @@ public class MainMenu : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		var tr = true;
 		// Volume is reapplied every frame from muted, so OnGUI only needs to flip the flag.
-		if ((!(muted)))
+		if (!muted)
 		{
 			audio.volume = 0.8f;
 		}
 		else
 		{
-			if ((muted == tr))
+			if (muted)
 			{
 				audio.volume = 0;
 			}
@@ -97,32 +96,31 @@ public class MainMenu : MonoBehaviour
 	
 	public virtual void OnGUI()
 	{
-		var t = true;
 		GUI.skin = guiSkin;
 		// The screens are independent ifs, not else-ifs, so a button that sets the next screen's
 		// flag draws that screen in the same pass.
-		if ((showMain))
+		if (showMain)
 		{
 			GUI.DrawTexture(new Rect((Screen.width * 0), (Screen.height * 0), (Screen.width * 1), (Screen.height * 1)), texMainBG);
-			if ((!(isQuit)))
+			if (!isQuit)
 			{
-				if ((GUI.Button(new Rect((Screen.width * 39) / 100.0f, (Screen.height * 50) / 100.0f, (Screen.width * 22) / 100.0f, (Screen.height * 9) / 100.0f), texPlay, guiSkin.customStyles[0])))
+				if (GUI.Button(new Rect((Screen.width * 39) / 100.0f, (Screen.height * 50) / 100.0f, (Screen.width * 22) / 100.0f, (Screen.height * 9) / 100.0f), texPlay, guiSkin.customStyles[0]))
 				{
 					AudioSource.PlayClipAtPoint(playClickSound, transform.position);
 					showMain = false;
 					showLevels = true;
 				}
-				if ((GUI.Button(new Rect((Screen.width * 39) / 100.0f, (Screen.height * 65) / 100.0f, (Screen.width * 22) / 100.0f, (Screen.height * 9) / 100.0f), texMoreApps, guiSkin.customStyles[0])))
+				if (GUI.Button(new Rect((Screen.width * 39) / 100.0f, (Screen.height * 65) / 100.0f, (Screen.width * 22) / 100.0f, (Screen.height * 9) / 100.0f), texMoreApps, guiSkin.customStyles[0]))
 				{
 					AudioSource.PlayClipAtPoint(playClickSound, transform.position);
 					Application.OpenURL("https://play.google.com/store/apps/developer?id=Sample%20Studio&hl=en");
 				}
-				if ((GUI.Button(new Rect((Screen.width * 39) / 100.0f, (Screen.height * 80) / 100.0f, (Screen.width * 22) / 100.0f, (Screen.height * 9) / 100.0f), texShare, guiSkin.customStyles[0])))
+				if (GUI.Button(new Rect((Screen.width * 39) / 100.0f, (Screen.height * 80) / 100.0f, (Screen.width * 22) / 100.0f, (Screen.height * 9) / 100.0f), texShare, guiSkin.customStyles[0]))
 				{
 				}
-				if ((!(muted)))
+				if (!muted)
 				{
-					if ((GUI.Button(new Rect((Screen.width * 3) / 100.0f, (Screen.height * 85) / 100.0f, (Screen.width * 10) / 100.0f, (Screen.height * 10) / 100.0f), musicOn, guiSkin.customStyles[0])))
+					if (GUI.Button(new Rect((Screen.width * 3) / 100.0f, (Screen.height * 85) / 100.0f, (Screen.width * 10) / 100.0f, (Screen.height * 10) / 100.0f), musicOn, guiSkin.customStyles[0]))
 					{
 						audio.volume = 0;
 						muted = true;
@@ -135,9 +133,9 @@ public class MainMenu : MonoBehaviour
 				}
 				else
 				{
-					if ((muted == t))
+					if (muted)
 					{
-						if ((GUI.Button(new Rect((Screen.width * 3) / 100.0f, (Screen.height * 85) / 100.0f, (Screen.width * 10) / 100.0f, (Screen.height * 10) / 100.0f), musicOff, guiSkin.customStyles[0])))
+						if (GUI.Button(new Rect((Screen.width * 3) / 100.0f, (Screen.height * 85) / 100.0f, (Screen.width * 10) / 100.0f, (Screen.height * 10) / 100.0f), musicOff, guiSkin.customStyles[0]))
 						{
 							audio.volume = 0.8f;
 							AudioListener.pause = false;
@@ -150,7 +148,7 @@ public class MainMenu : MonoBehaviour
 				print(muted);
 				// Escape opens the quit dialog and also mutes, but only in memory; the saved
 				// "Sound" value is not changed here.
-				if ((Input.GetKey(KeyCode.Escape)))
+				if (Input.GetKey(KeyCode.Escape))
 				{
 					isQuit = true;
 					audio.volume = 0;
@@ -159,15 +157,15 @@ public class MainMenu : MonoBehaviour
 				}
 			}
 		}
-		if ((showLevels))
+		if (showLevels)
 		{
 			GUI.DrawTexture(new Rect((Screen.width * 0), (Screen.height * 0), (Screen.width * 1), (Screen.height * 1)), texMapBG);
-			if ((GUI.Button(new Rect((Screen.width * 5) / 100.0f, (Screen.height * 91.5f) / 100.0f, (Screen.width * 10) / 100.0f, (Screen.height * 7.5f) / 100.0f), backBtn, guiSkin.customStyles[0])))
+			if (GUI.Button(new Rect((Screen.width * 5) / 100.0f, (Screen.height * 91.5f) / 100.0f, (Screen.width * 10) / 100.0f, (Screen.height * 7.5f) / 100.0f), backBtn, guiSkin.customStyles[0]))
 			{
 				showMain = true;
 				showLevels = false;
 			}
-			if ((GUI.Button(new Rect((Screen.width * 8) / 100.0f, (Screen.height * 25) / 100.0f, (Screen.width * 40) / 100.0f, (Screen.height * 55) / 100.0f), mapRuralView, guiSkin.customStyles[0])))
+			if (GUI.Button(new Rect((Screen.width * 8) / 100.0f, (Screen.height * 25) / 100.0f, (Screen.width * 40) / 100.0f, (Screen.height * 55) / 100.0f), mapRuralView, guiSkin.customStyles[0]))
 			{
 				showWeapons = true;
 				showLevels = false;
@@ -176,27 +174,27 @@ public class MainMenu : MonoBehaviour
 			}
 			// Urban map costs 3000 cash. At or above it the unlock art is a purchase button; below
 			// it a lock image with no action.
-			if ((PlayerPrefs.GetInt("TotalCash") >= 3000))
+			if (PlayerPrefs.GetInt("TotalCash") >= 3000)
 			{
-				if (((PlayerPrefs.GetInt("Map2Status") == 0) && (GUI.Button(new Rect((Screen.width * 58) / 100.0f, (Screen.height * 25) / 100.0f, (Screen.width * 40) / 100.0f, (Screen.height * 55) / 100.0f), mapUrbanViewUnlock, guiSkin.customStyles[0]))))
+				if (PlayerPrefs.GetInt("Map2Status") == 0 && GUI.Button(new Rect((Screen.width * 58) / 100.0f, (Screen.height * 25) / 100.0f, (Screen.width * 40) / 100.0f, (Screen.height * 55) / 100.0f), mapUrbanViewUnlock, guiSkin.customStyles[0]))
 				{
 					// The status is set before the cash is taken off; the two are separate saves,
 					// so a stop between them keeps the map with no charge.
 					PlayerPrefs.SetInt("Map2Status", 1);
 					PlayerPrefs.Save();
-					PlayerPrefs.SetInt("TotalCash", (PlayerPrefs.GetInt("TotalCash") - 3000));
+					PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - 3000);
 					PlayerPrefs.Save();
 				}
 			}
 			else
 			{
-				if (((PlayerPrefs.GetInt("Map2Status") == 0) && (GUI.Button(new Rect((Screen.width * 58) / 100.0f, (Screen.height * 25) / 100.0f, (Screen.width * 40) / 100.0f, (Screen.height * 55) / 100.0f), mapUrbanViewLock, guiSkin.customStyles[0]))))
+				if (PlayerPrefs.GetInt("Map2Status") == 0 && GUI.Button(new Rect((Screen.width * 58) / 100.0f, (Screen.height * 25) / 100.0f, (Screen.width * 40) / 100.0f, (Screen.height * 55) / 100.0f), mapUrbanViewLock, guiSkin.customStyles[0]))
 				{
 				}
 			}
 			// Map2Status 1 means owned; selecting it sends mapNum 2 on to the weapon screen as the
 			// scene index.
-			if (((PlayerPrefs.GetInt("Map2Status") == 1) && (GUI.Button(new Rect((Screen.width * 58) / 100.0f, (Screen.height * 25) / 100.0f, (Screen.width * 40) / 100.0f, (Screen.height * 55) / 100.0f), mapUrbanView, guiSkin.customStyles[0]))))
+			if (PlayerPrefs.GetInt("Map2Status") == 1 && GUI.Button(new Rect((Screen.width * 58) / 100.0f, (Screen.height * 25) / 100.0f, (Screen.width * 40) / 100.0f, (Screen.height * 55) / 100.0f), mapUrbanView, guiSkin.customStyles[0]))
 			{
 				showWeapons = true;
 				showLevels = false;
@@ -204,15 +202,15 @@ public class MainMenu : MonoBehaviour
 				AudioSource.PlayClipAtPoint(playClickSound, transform.position);
 			}
 		}
-		if ((showWeapons))
+		if (showWeapons)
 		{
 			GUI.DrawTexture(new Rect((Screen.width * 0), (Screen.height * 0), (Screen.width * 1), (Screen.height * 1)), texWeaponBG);
-			if ((GUI.Button(new Rect((Screen.width * 5) / 100.0f, (Screen.height * 91.5f) / 100.0f, (Screen.width * 10) / 100.0f, (Screen.height * 7.5f) / 100.0f), backBtn, guiSkin.customStyles[0])))
+			if (GUI.Button(new Rect((Screen.width * 5) / 100.0f, (Screen.height * 91.5f) / 100.0f, (Screen.width * 10) / 100.0f, (Screen.height * 7.5f) / 100.0f), backBtn, guiSkin.customStyles[0]))
 			{
 				showLevels = true;
 				showWeapons = false;
 			}
-			if ((GUI.Button(new Rect((Screen.width * 10) / 100.0f, (Screen.height * 30) / 100.0f, (Screen.width * 35) / 100.0f, (Screen.height * 70) / 100.0f), weaponM24, guiSkin.customStyles[0])))
+			if (GUI.Button(new Rect((Screen.width * 10) / 100.0f, (Screen.height * 30) / 100.0f, (Screen.width * 35) / 100.0f, (Screen.height * 70) / 100.0f), weaponM24, guiSkin.customStyles[0]))
 			{
 				AudioSource.PlayClipAtPoint(playClickSound, transform.position);
 				PlayerPrefs.SetInt("CurrentWeapon", 1);
@@ -224,23 +222,23 @@ public class MainMenu : MonoBehaviour
 				Application.LoadLevel(mapNum);
 			}
 			// The second weapon costs 1500 cash and follows the same pattern as the map unlock.
-			if ((PlayerPrefs.GetInt("TotalCash") >= 1500))
+			if (PlayerPrefs.GetInt("TotalCash") >= 1500)
 			{
-				if (((PlayerPrefs.GetInt("Weapon2Status") == 0) && (GUI.Button(new Rect((Screen.width * 55) / 100.0f, (Screen.height * 30) / 100.0f, (Screen.width * 35) / 100.0f, (Screen.height * 70) / 100.0f), weaponM24SemiUnlock, guiSkin.customStyles[0]))))
+				if (PlayerPrefs.GetInt("Weapon2Status") == 0 && GUI.Button(new Rect((Screen.width * 55) / 100.0f, (Screen.height * 30) / 100.0f, (Screen.width * 35) / 100.0f, (Screen.height * 70) / 100.0f), weaponM24SemiUnlock, guiSkin.customStyles[0]))
 				{
 					PlayerPrefs.SetInt("Weapon2Status", 1);
 					PlayerPrefs.Save();
-					PlayerPrefs.SetInt("TotalCash", (PlayerPrefs.GetInt("TotalCash") - 1500));
+					PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") - 1500);
 					PlayerPrefs.Save();
 				}
 			}
 			else
 			{
-				if (((PlayerPrefs.GetInt("Weapon2Status") == 0) && (GUI.Button(new Rect((Screen.width * 55) / 100.0f, (Screen.height * 30) / 100.0f, (Screen.width * 35) / 100.0f, (Screen.height * 70) / 100.0f), weaponM24SemiLock, guiSkin.customStyles[0]))))
+				if (PlayerPrefs.GetInt("Weapon2Status") == 0 && GUI.Button(new Rect((Screen.width * 55) / 100.0f, (Screen.height * 30) / 100.0f, (Screen.width * 35) / 100.0f, (Screen.height * 70) / 100.0f), weaponM24SemiLock, guiSkin.customStyles[0]))
 				{
 				}
 			}
-			if (((PlayerPrefs.GetInt("Weapon2Status") == 1) && (GUI.Button(new Rect((Screen.width * 55) / 100.0f, (Screen.height * 30) / 100.0f, (Screen.width * 35) / 100.0f, (Screen.height * 70) / 100.0f), weaponM24Semi, guiSkin.customStyles[0]))))
+			if (PlayerPrefs.GetInt("Weapon2Status") == 1 && GUI.Button(new Rect((Screen.width * 55) / 100.0f, (Screen.height * 30) / 100.0f, (Screen.width * 35) / 100.0f, (Screen.height * 70) / 100.0f), weaponM24Semi, guiSkin.customStyles[0]))
 			{
 				AudioSource.PlayClipAtPoint(playClickSound, transform.position);
 				PlayerPrefs.SetInt("CurrentWeapon", 2);
@@ -249,12 +247,12 @@ public class MainMenu : MonoBehaviour
 				Application.LoadLevel(mapNum);
 			}
 		}
-		if ((isQuit))
+		if (isQuit)
 		{
 			GUI.DrawTexture(new Rect((Screen.width * 0), (Screen.height * 0), (Screen.width * 1), (Screen.height * 1)), transparentBG);
 			GUI.DrawTexture(new Rect((Screen.width * 25) / 100.0f, (Screen.height * 35) / 100.0f, (Screen.width * 50) / 100.0f, (Screen.height * 30) / 100.0f), quitDB);
 			// Choosing No brings back the sound choice saved before Escape muted it in memory.
-			if ((GUI.Button(new Rect((Screen.width * 37.5f) / 100.0f, (Screen.height * 46) / 100.0f, (Screen.width * 25) / 100.0f, (Screen.height * 25) / 100.0f), texNo, guiSkin.customStyles[0])))
+			if (GUI.Button(new Rect((Screen.width * 37.5f) / 100.0f, (Screen.height * 46) / 100.0f, (Screen.width * 25) / 100.0f, (Screen.height * 25) / 100.0f), texNo, guiSkin.customStyles[0]))
 			{
 				isQuit = false;
 				audio.volume = 0.8f;
@@ -262,14 +260,14 @@ public class MainMenu : MonoBehaviour
 				PlayerPrefs.SetString("Sound", muted ? "muted" : "enabled");
 				PlayerPrefs.Save();
 			}
-			if ((GUI.Button(new Rect((Screen.width * 37.5f) / 100.0f, (Screen.height * 58) / 100.0f, (Screen.width * 25) / 100.0f, (Screen.height * 25) / 100.0f), texYes, guiSkin.customStyles[0])))
+			if (GUI.Button(new Rect((Screen.width * 37.5f) / 100.0f, (Screen.height * 58) / 100.0f, (Screen.width * 25) / 100.0f, (Screen.height * 25) / 100.0f), texYes, guiSkin.customStyles[0]))
 			{
 				Application.Quit();
 			}
 		}
 		// The cash label is hidden only while the quit dialog is open, so it shows on every other
 		// screen.
-		if ((!(isQuit)))
+		if (!isQuit)
 		{
 			GUI.DrawTexture(new Rect((Screen.width * 78) / 100.0f, 0, (Screen.width * 12) / 100.0f, (Screen.height * 15) / 100.0f), texCash);
 			GUI.Label(new Rect((Screen.width * 90) / 100.0f, (Screen.height * 6) / 100.0f, (Screen.width * 10) / 100.0f, (Screen.height * 5) / 100.0f), "$ " + PlayerPrefs.GetInt("TotalCash"), guiSkin.customStyles[2]);

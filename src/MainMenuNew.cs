@@ -104,7 +104,6 @@ public class MainMenuNew : MonoBehaviour
 
 	void Update()
 	{
-		bool UnityAdsStart = true;
 		{
 			// Progress reaches 1 at ten seconds after launch, so the loading bar fills in about
 			// ten seconds, since it follows Time.time and not real loading work.
@@ -116,7 +115,7 @@ public class MainMenuNew : MonoBehaviour
 			{
 				audio.volume = 0.8f;
 			}
-			else if (muted == true && UnityAdsStart == true)
+			else if (muted == true)
 			{
 				audio.volume = 0;
 			}
@@ -126,7 +125,6 @@ public class MainMenuNew : MonoBehaviour
 
 	void OnGUI()
 	{
-		bool UnityAdsRun = true;
 		{
 			if (Status == "loading")
 			{
@@ -193,7 +191,7 @@ public class MainMenuNew : MonoBehaviour
 					}
 
 				}
-				else if (muted == true && UnityAdsRun == true)
+				else if (muted == true)
 				{
 					if (GUI.Button(new Rect((Screen.width * 0.9f), (Screen.height * 0.15f), (Screen.width * 0.12f), (Screen.height * 0.12f)), musicOff, guiSkin.customStyles[0]))
 					{
@@ -222,7 +220,7 @@ public class MainMenuNew : MonoBehaviour
 				GUI.DrawTexture(new Rect(Screen.width * 0, Screen.height * 0, Screen.width * 1, Screen.height * 1), transparentBG);
 				// GetKeyDown is true for the whole frame, and OnGUI can run several times per
 				// frame, so Escape is taken in the repaint only; each back step moves one level.
-				if (GUI.Button(new Rect((Screen.width * 0.025f), (Screen.height * 0f), (Screen.width * 0.1f), (Screen.height * 0.075f)), backBtn, guiSkin.customStyles[0]) || (Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint && UnityAdsRun == true))
+				if (GUI.Button(new Rect((Screen.width * 0.025f), (Screen.height * 0f), (Screen.width * 0.1f), (Screen.height * 0.075f)), backBtn, guiSkin.customStyles[0]) || (Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint))
 				{
 					Status = "showMain";
 				}
@@ -244,7 +242,7 @@ public class MainMenuNew : MonoBehaviour
 			if (Status == "showLevels")
 			{
 				GUI.DrawTexture(new Rect(Screen.width * 0, Screen.height * 0, Screen.width * 1, Screen.height * 1), transparentBG1);
-				if (GUI.Button(new Rect((Screen.width * 0.025f), (Screen.height * 0f), (Screen.width * 0.1f), (Screen.height * 0.075f)), backBtn, guiSkin.customStyles[0]) || (Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint && UnityAdsRun == true))
+				if (GUI.Button(new Rect((Screen.width * 0.025f), (Screen.height * 0f), (Screen.width * 0.1f), (Screen.height * 0.075f)), backBtn, guiSkin.customStyles[0]) || (Input.GetKeyDown(KeyCode.Escape) && Event.current.type == EventType.Repaint))
 				{
 					Status = "showMode";
 				}

@@ -39,21 +39,21 @@ public class TouchTracker
 		var FireRocketsRect = new Rect(Width * (73 / 100.0f), Height * (88 / 100.0f), Width * (10 / 100.0f), Height * (10 / 100.0f));
 		var FireBulletsRect = new Rect(Width * (85 / 100.0f), Height * (86 / 100.0f), Width * (12 / 100.0f), Height * (12 / 100.0f));
 		// A touch is tested once, at its start; sliding into a zone later does not trigger it.
-		if ((ForwardRect.Contains(v)))
+		if (ForwardRect.Contains(v))
 		{
 			Helicopter_Script.moveForward = true;
 			forward = true;
 		}
-		if ((BackwardRect.Contains(v)))
+		if (BackwardRect.Contains(v))
 		{
 			Helicopter_Script.moveBackward = true;
 			backward = true;
 		}
-		if ((FireBulletsRect.Contains(v)))
+		if (FireBulletsRect.Contains(v))
 		{
 			fireBullets = true;
 		}
-		if ((FireRocketsRect.Contains(v)))
+		if (FireRocketsRect.Contains(v))
 		{
 			fireRockets = true;
 		}
@@ -66,13 +66,13 @@ public class TouchTracker
 		// totalTime only grows when Update is called, so the Speed divide in End gets zero if it
 		// is never called.
 		totalTime += Time.deltaTime;
-		if ((fireBullets))
+		if (fireBullets)
 		{
 			// Weapon flags are static and shared, so the first finger to End clears them even
 			// while another finger still holds a fire zone.
 			Helicopter_Weapon_Script.fireBullets = true;
 		}
-		if ((fireRockets))
+		if (fireRockets)
 		{
 			Helicopter_Weapon_Script.fireRockets = true;
 		}
@@ -87,22 +87,22 @@ public class TouchTracker
 	{
 		// Each flag is cleared only if this tracker set it, so lifting a finger outside the zones
 		// leaves other fingers' movement alone.
-		if ((forward))
+		if (forward)
 		{
 			forward = false;
 			Helicopter_Script.moveForward = false;
 		}
-		if ((backward))
+		if (backward)
 		{
 			backward = false;
 			Helicopter_Script.moveBackward = false;
 		}
-		if ((fireBullets))
+		if (fireBullets)
 		{
 			fireBullets = false;
 			Helicopter_Weapon_Script.fireBullets = false;
 		}
-		if ((fireRockets))
+		if (fireRockets)
 		{
 			fireRockets = false;
 			Helicopter_Weapon_Script.fireRockets = false;
