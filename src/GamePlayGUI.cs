@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -91,7 +90,7 @@ public class GamePlayGUI : MonoBehaviour
         ShowAd = false;
         // Rank picks the extra buttons: 2 adds drop bombs, 3 or 4 add drop bombs and missiles, any
         // other rank shows neither.
-        HelicopterRank = RuntimeServices.UnboxInt32(AppLevelData.HelicoptersRank[AppLevelData.PlayerHelicopter]);
+        HelicopterRank = (int)AppLevelData.HelicoptersRank[AppLevelData.PlayerHelicopter];
         // Offsets use screen width while heights use screen height, so on 1920x1080 the missile
         // button sits at y = 1080 - 480 = 600 and the bomb button at y = 1080 - 326.4 = 753.6.
         MissileBtnRect = new Rect(w * 0.87f, h - w * 0.25f, w * 0.1f, h * 0.1f);
@@ -275,7 +274,7 @@ public class GamePlayGUI : MonoBehaviour
                 this.HelicopterWeaponScript.AlliedAttack();
             }
             GUI.Label(new Rect(DropBombBtnRect.width * 0.8f, DropBombBtnRect.height * 0.35f, DropBombBtnRect.width * 0.2f, DropBombBtnRect.height * 0.3f),
-                RuntimeServices.op_Addition(string.Empty, HelicopterWeaponScript.DropBombsCount));
+                string.Empty + HelicopterWeaponScript.DropBombsCount);
             GUI.EndGroup();
         }
         else if (HelicopterRank == 3 || HelicopterRank == 4)
@@ -287,14 +286,14 @@ public class GamePlayGUI : MonoBehaviour
                 this.HelicopterWeaponScript.AlliedAttack();
             }
             GUI.Label(new Rect(DropBombBtnRect.width * 0.8f, DropBombBtnRect.height * 0.35f, DropBombBtnRect.width * 0.2f, DropBombBtnRect.height * 0.3f),
-                RuntimeServices.op_Addition(string.Empty, HelicopterWeaponScript.DropBombsCount));
+                string.Empty + HelicopterWeaponScript.DropBombsCount);
             GUI.EndGroup();
 
             GUI.BeginGroup(MissileBtnRect);
             if (GUI.Button(new Rect(0, 0, MissileBtnRect.width, MissileBtnRect.height), string.Empty, MissileBtnStyle))
                 HelicopterWeaponScript.FireMissile();
             GUI.Label(new Rect(MissileBtnRect.width * 0.8f, MissileBtnRect.height * 0.35f, MissileBtnRect.width * 0.2f, MissileBtnRect.height * 0.3f),
-                RuntimeServices.op_Addition(string.Empty, HelicopterWeaponScript.GuidedMissileCount));
+                string.Empty + HelicopterWeaponScript.GuidedMissileCount);
             GUI.EndGroup();
         }
 

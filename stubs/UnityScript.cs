@@ -1,17 +1,6 @@
-// Stand-in for the runtime libraries of Unity's script compilers (Boo.Lang and UnityScript.Lang,
-// not served by a package registry): the boxing and string helpers and the script Array.
-using System;
+// Stand-in for the runtime library of Unity's script compiler (UnityScript.Lang, not served by a
+// package registry): the script Array.
 using System.Collections.Generic;
-
-namespace Boo.Lang.Runtime
-{
-    public static class RuntimeServices
-    {
-        public static int UnboxInt32(object value) => Convert.ToInt32(value);
-
-        public static string op_Addition(string lhs, object rhs) => lhs + rhs;
-    }
-}
 
 namespace UnityScript.Lang
 {
