@@ -300,13 +300,13 @@ public class GamePlayGUI : MonoBehaviour
         if (MissionCompleted)
         {
             // Banner shows for the first 2 seconds after completion.
-            if (!(MissionCmpltTimer >= 2))
+            if (MissionCmpltTimer < 2)
                 GUI.DrawTexture(new Rect(w * 0.5f - w * 0.2f, h * 0.01f, w * 0.4f, w * 0.03f), MissionCompleteTex);
             // Blinks the tap prompt: visible while TapTimer is under 0.4 s, hidden from 0.4 to 0.8
             // s, then the timer wraps to 0.
-            if (!(TapTimer >= TapTimerDelay))
+            if (TapTimer < TapTimerDelay)
                 GUI.DrawTexture(new Rect(w * 0.5f - w * 0.1f, h * 0.06f, w * 0.2f, w * 0.02f), TapToFinishTex);
-            else if (!(TapTimer < 0.8f))
+            else if (TapTimer >= 0.8f)
                 TapTimer = 0;
             // Invisible button over the banner area; a tap adds this level's earnings to the
             // stored total once, since the state then leaves PLAY and this is no longer drawn.

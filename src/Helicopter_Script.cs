@@ -85,7 +85,7 @@ public class Helicopter_Script : MonoBehaviour
         Physics.Raycast(transform.position - Vector3.up, -Vector3.up, out hit);
         // Within 30 units of ground, moves up by about 5 * deltaTime per step, e.g. 0.1 at a 0.02
         // s step.
-        if (!(hit.distance > 30))
+        if (hit.distance <= 30)
             transform.position = Vector3.Lerp(transform.position, transform.position + (Vector3.up * 5), Time.deltaTime);
         if (Input.GetAxis("Vertical") != 0)
         {

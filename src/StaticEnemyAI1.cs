@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -61,10 +60,6 @@ public class StaticEnemyAI1 : MonoBehaviour
         ismoving = true;
     }
 
-    static StaticEnemyAI1()
-    {
-    }
-
     public virtual void Start()
     {
         // Each instance clears the shared flag on start, so the gun begins idle.
@@ -101,7 +96,7 @@ public class StaticEnemyAI1 : MonoBehaviour
         model.rotation = Quaternion.Slerp(model.rotation, Quaternion.LookRotation(player.position - model.position), Time.deltaTime * 9);
         // Keeps only the yaw so the model turns without tilting.
         model.eulerAngles = new Vector3(0, model.eulerAngles.y, 0);
-        if (!(Time.time <= stopMiniTankFireing))
+        if (Time.time > stopMiniTankFireing)
             Invoke("BulletFire", 0);
         if (!IsInvoking("Spark"))
             Invoke("Spark", 0.5f);
@@ -161,7 +156,7 @@ public class StaticEnemyAI1 : MonoBehaviour
 
     public virtual void BulletFire()
     {
-        if (ismoving && !(Time.time <= nextFire))
+        if (ismoving && Time.time > nextFire)
         {
             Invoke("PlayerHit", 0);
             isMachineFire = true;
@@ -183,9 +178,5 @@ public class StaticEnemyAI1 : MonoBehaviour
                 isMachineFire = false;
             }
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }
