@@ -26,7 +26,7 @@ public class HelicopterAnim : MonoBehaviour
 	{
 		check = false;
 		Titrect = new LTRect(Screen.width * 0.45f, Screen.height * 0.45f, Screen.width * 0.1f, Screen.height * 0.1f);
-		twean();
+		FadeOutTitle();
 
 		// Font size comes from AppLevelData so the title scales with the device.
 		Title.fontSize = AppLevelData.GetFontSize(12);
@@ -43,7 +43,7 @@ public class HelicopterAnim : MonoBehaviour
 		}
 	}
 
-	public void twean()
+	public void FadeOutTitle()
 	{
 		// The title starts fully transparent; it fades back in after the third waypoint.
 		LeanTween.alpha(Titrect, 0, 1.0f).setEase(LeanTweenType.easeOutQuad);
@@ -71,7 +71,7 @@ public class HelicopterAnim : MonoBehaviour
 			StartCoroutine(FireRockets());
 			LTDescr descr = LeanTween.alpha(Titrect, 1, 7f).setEase(LeanTweenType.easeInCirc);
 			// When the seven-second fade-in ends, the main menu scene is loaded.
-			descr.setOnComplete(DisplayTittle).setEase(LeanTweenType.easeOutQuad);
+			descr.setOnComplete(LoadMainMenu).setEase(LeanTweenType.easeOutQuad);
 		}
 
 		Vector3 positionB = Target.position;
@@ -82,7 +82,7 @@ public class HelicopterAnim : MonoBehaviour
 		// Moves at 915.5 units per second while turning only slowly, so the path cuts the corners.
 		transform.position = Vector3.MoveTowards(transform.position, Target.position, Time.deltaTime * 915.5f);
 	}
-	public void DisplayTittle()
+	public void LoadMainMenu()
 	{
 		Application.LoadLevel("MainMenu");
 	}

@@ -6,7 +6,6 @@ using UnityEngine;
 [Serializable]
 public class MainMenuNew : MonoBehaviour
 {
-	// Fields
 	public static bool isMenuAds = true;
 
 	private float progress;
@@ -56,7 +55,6 @@ public class MainMenuNew : MonoBehaviour
 	Vector2 size;   // Size of progress bar
 	bool ProgressTime;
 
-	// Methods
 	void Awake()
 	{
 		// Position and size are fixed from the screen size when the component wakes, so a later
